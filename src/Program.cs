@@ -116,11 +116,11 @@ namespace QRCode
             {
                 // Main already limited ext to jpg, bmp or png, so exactly one of these saves runs.
                 if (ext.Equals("bmp"))
-                    image.Save(directory + "\\" + filename + "." + ext, System.Drawing.Imaging.ImageFormat.Bmp);
+                    image.Save(Path.Combine(directory, filename + "." + ext), System.Drawing.Imaging.ImageFormat.Bmp);
                 if (ext.Equals("jpg"))
-                    image.Save(directory + "\\" + filename + "." + ext, System.Drawing.Imaging.ImageFormat.Jpeg);
+                    image.Save(Path.Combine(directory, filename + "." + ext), System.Drawing.Imaging.ImageFormat.Jpeg);
                 if (ext.Equals("png"))
-                    image.Save(directory + "\\" + filename + "." + ext, System.Drawing.Imaging.ImageFormat.Png);
+                    image.Save(Path.Combine(directory, filename + "." + ext), System.Drawing.Imaging.ImageFormat.Png);
             }
             catch (Exception ex)
             {
