@@ -78,7 +78,7 @@ namespace QRCode
                 return;
 
             QRCodeEncoder qrCode = new QRCodeEncoder();
-            qrCode.QRCodeEncodeMode = QRCodeEncoder.ENCODE_MODE.ALPHA_NUMERIC;
+            qrCode.QRCodeEncodeMode = QRCodeEncoder.ENCODE_MODE.BYTE;
 
             try
             {
@@ -110,10 +110,12 @@ namespace QRCode
             qrCode.QRCodeErrorCorrect = QRCodeEncoder.ERROR_CORRECTION.M;
 
             string code = texto;
-            Image image = qrCode.Encode(code);
 
             try
             {
+                // Text too long for version 7 throws here and is printed like a failed save.
+                Image image = qrCode.Encode(code);
+
                 // Main already limited ext to jpg, bmp or png, so exactly one of these saves runs.
                 if (ext.Equals("bmp"))
                     image.Save(Path.Combine(directory, filename + "." + ext), System.Drawing.Imaging.ImageFormat.Bmp);

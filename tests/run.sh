@@ -23,6 +23,8 @@ check "png, relative folder" job out png "PNG image" "HOLA MUNDO"
 check "jpg, absolute folder with a space" job "$work/con espacio" jpg "JPEG image" "hola mundo 123"
 check "bmp" job out bmp "PC bitmap" "ABC-42"
 check "no file with a backslash in its name" [ -z "$(find . -name '*\\*')" ]
+too_long() { local printed; printed=$(run -qr out largo png "$(printf 'A%.0s' {1..200})") && [ -n "$printed" ] && [ ! -e out/largo.png ]; }
+check "text too long for version 7: the error is printed, no crash, no file" too_long
 
 # Wrong input: a wrong argument count, a wrong action or empty text add the usage lines; folder and format errors don't.
 usage='Favor de ingresar los parametros correctos.

@@ -7,12 +7,12 @@ namespace ThoughtWorks.QRCode.Codec
 {
     public class QRCodeEncoder
     {
-        public enum ENCODE_MODE { ALPHA_NUMERIC }
+        public enum ENCODE_MODE { BYTE }
 
         // In QRCoder's order, so that a level casts onto its ECCLevel.
         public enum ERROR_CORRECTION { L, M, Q, H }
 
-        // QRCoder picks the data mode from the text itself: text that fits alphanumeric mode is encoded in it.
+        // Not passed on: QRCoder picks the data mode from the text itself, byte mode for text outside the alphanumeric set.
         public ENCODE_MODE QRCodeEncodeMode { get; set; }
 
         public int QRCodeScale { get; set; }
