@@ -82,8 +82,7 @@ namespace QRCode
 
             try
             {
-                int scale = 4;
-                qrCode.QRCodeScale = scale;
+                qrCode.QRCodeScale = 4;
             }
             catch (Exception ex)
             {
@@ -96,8 +95,7 @@ namespace QRCode
             try
             {
                 // Version 7 gives a 45x45 module grid, so at scale 4 the image is 180x180 pixels.
-                int version = 7;
-                qrCode.QRCodeVersion = version;
+                qrCode.QRCodeVersion = 7;
             }
             catch (Exception ex)
             {
@@ -109,12 +107,10 @@ namespace QRCode
 
             qrCode.QRCodeErrorCorrect = QRCodeEncoder.ERROR_CORRECTION.M;
 
-            string code = texto;
-
             try
             {
                 // Text too long for version 7 throws here and is printed like a failed save.
-                Image image = qrCode.Encode(code);
+                Image image = qrCode.Encode(texto);
 
                 // Main already limited ext to jpg, bmp or png, so exactly one of these saves runs.
                 if (ext.Equals("bmp"))
